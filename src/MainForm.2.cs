@@ -161,7 +161,12 @@ public partial class MainForm
         {
             favoritesButton.DropDownItems.Clear();
             using ToolStripMenuItem rootItem = new();
-            LoadFavoritesRecursively(Environment.GetFolderPath(Environment.SpecialFolder.Favorites), rootItem);
+            string favorites = Environment.GetFolderPath(Environment.SpecialFolder.Favorites);
+            // Mono on Linux has no Favorites path: the folder Windows uses by default stands in.
+            if (favorites.Length == 0) favorites = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Favorites");
+            LoadFavoritesRecursively(favorites, rootItem);
+            // When the folder could not be read, LoadFavoritesRecursively added nothing to move.
+            if (rootItem.DropDownItems.Count == 0) return;
             // ToArray takes a copy first, because adding an item to another menu removes it from
             // its previous owner. Enumerating the live collection while doing that would fail.
             foreach (ToolStripMenuItem child in ((ToolStripMenuItem)rootItem.DropDownItems[0]).DropDownItems.Cast<ToolStripMenuItem>().ToArray())
@@ -173,6 +178,7 @@ public partial class MainForm
         // The menu is rebuilt whenever its drop-down closes, so changes in the Favorites folder
         // appear the next time it opens.
         favoritesButton.DropDown.Closing += UpdateFavoritesMenu;
+        UpdateFavoritesMenu(null, EventArgs.Empty);
 
         {
             // Items 4–9 of the file menu: print, print dialog, print preview, page setup, save as

@@ -265,6 +265,65 @@ public partial class MainForm : Form
     }
 
     /// <summary>
+    /// Opens a tab with its own toolbar, status bar and browser, selects it and loads the path, or
+    /// the home page for null. The toolbar follows the layout that InitializeWebBrowser reads: each
+    /// item carries itself in its Tag.
+    /// </summary>
+    private void NewTab(string? path)
+    {
+        ToolStripDropDownButton fileMenu = new()
+        {
+            DisplayStyle = ToolStripItemDisplayStyle.Text,
+            Text = "&Datei",
+            ToolTipText = "Seiten, Drucken und Speichern",
+        };
+        fileMenu.DropDownItems.AddRange(new ToolStripItem[]
+        {
+            new ToolStripMenuItem("&Leere Seite", menuItemImageList.Images["blank"]),
+            new ToolStripMenuItem("&Startseite", menuItemImageList.Images["goHome"]),
+            new ToolStripMenuItem("S&uchen", menuItemImageList.Images["goSearch"]),
+            new ToolStripMenuItem("&NorleRo Homepage", menuItemImageList.Images["norlero"]),
+            new ToolStripMenuItem("&Drucken", menuItemImageList.Images["print"]),
+            new ToolStripMenuItem("Drucken &...", menuItemImageList.Images["print"]),
+            new ToolStripMenuItem("Seiten&ansicht", menuItemImageList.Images["print"]),
+            new ToolStripMenuItem("Seite &einrichten...", menuItemImageList.Images["pageSetup"]),
+            new ToolStripMenuItem("Speichern &unter...", menuItemImageList.Images["saveAs"]),
+            new ToolStripMenuItem("&Eigenschaften", menuItemImageList.Images["properties"]),
+        });
+        ToolStrip toolStrip = new() { GripStyle = ToolStripGripStyle.Hidden, Renderer = new MyToolStripRenderer() };
+        toolStrip.Items.AddRange(new ToolStripItem[]
+        {
+            new ToolStripButton("Zurück", buttonImageList.Images["goBack0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, Enabled = false },
+            new ToolStripButton("Vorwärts", buttonImageList.Images["goForward0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, Enabled = false },
+            new ToolStripButton("Aktualisieren", buttonImageList.Images["refresh0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image },
+            new ToolStripButton("Abbrechen", buttonImageList.Images["stop0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image },
+            new ToolStripMenuItem("&Favoriten", menuItemImageList.Images["favorites"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            new ToolStripMenuItem("&Mehr", menuItemImageList.Images["more"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            fileMenu,
+            new ToolStripSeparator(),
+            new ToolStripSeparator(),
+            new ToolStripMenuItem("Skript&fehler ignorieren", menuItemImageList.Images["scriptErrorsOff"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            new ToolStripMenuItem("&Kompatibilitätsansicht", menuItemImageList.Images["tool"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            new ToolStripMenuItem("&Bearbeiten", menuItemImageList.Images["editOn"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            new ToolStripMenuItem("&Cookie", menuItemImageList.Images["cookie"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
+            new ToolStripButton("Navigieren", buttonImageList.Images["navigate0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image },
+            new ToolStripSpringComboBox { ToolTipText = "Adresse" },
+        });
+        foreach (ToolStripItem item in toolStrip.Items) item.Tag = item;
+        StatusStrip statusStrip = new();
+        statusStrip.Items.AddRange(new ToolStripItem[] { new ToolStripProgressBar(), new ToolStripStatusLabel() });
+        WebBrowser webBrowser = new() { Dock = DockStyle.Fill };
+        TabPage newTab = new();
+        // The browser is added first, so that it fills what the toolbar and status bar leave.
+        newTab.Controls.AddRange(new Control[] { webBrowser, toolStrip, statusStrip });
+        InitializeWebBrowser(webBrowser, newTab, toolStrip, statusStrip);
+        tabControl.TabPages.Add(newTab);
+        tabControl.SelectedTab = newTab;
+        if (path is null) webBrowser.GoHome();
+        else webBrowser.Navigate(path);
+    }
+
+    /// <summary>
     /// Closes the selected tab and picks the tab to its left as the new selection. When nothing is
     /// selected it does nothing.
     /// </summary>

@@ -115,8 +115,7 @@ public class BrowserTests
     {
         using MainForm form = Open(a, File("c.txt", "Text"));
         TabControl tabs = Tabs(form);
-        List<string> texts = Answer(dialog => Click(dialog, "OK"));
-        Item<ToolStripMenuItem>(tabs.TabPages[1], 11).PerformClick();
+        List<string> texts = Answer(dialog => Click(dialog, "OK"), Item<ToolStripMenuItem>(tabs.TabPages[1], 11).PerformClick);
         Assert.Contains("Das Bearbeiten ist nur mit kompatiblen Dokumenten verfügbar.", texts);
 
         Item<ToolStripMenuItem>(tabs.TabPages[0], 11).PerformClick();
@@ -148,14 +147,12 @@ public class BrowserTests
             Click(dialog, "&Kopieren");
             openAfterCopy = dialog.Visible;
             Click(dialog, "&Schließen");
-        });
-        Item<ToolStripMenuItem>(tabs.TabPages[0], 12).PerformClick();
+        }, Item<ToolStripMenuItem>(tabs.TabPages[0], 12).PerformClick);
         Assert.Contains("sitzung=42", texts);
         Assert.True(openAfterCopy);
         Assert.Equal("sitzung=42", Clipboard.GetText());
 
-        texts = Answer(dialog => Click(dialog, "&Schließen"));
-        Item<ToolStripMenuItem>(tabs.TabPages[1], 12).PerformClick();
+        texts = Answer(dialog => Click(dialog, "&Schließen"), Item<ToolStripMenuItem>(tabs.TabPages[1], 12).PerformClick);
         Assert.Contains("(nichts zu sehen)", texts);
         Assert.DoesNotContain("&Kopieren", texts);
     }

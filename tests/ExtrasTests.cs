@@ -13,8 +13,7 @@ public class ExtrasTests
     public void HelpOpenerFiltersByTheShellsNameForChm()
     {
         using MainForm form = Open();
-        List<string> texts = Answer(dialog => dialog.Close());
-        Extras(form, 0).PerformClick();
+        List<string> texts = Answer(dialog => dialog.Close(), Extras(form, 0).PerformClick);
         Assert.Contains("CHM-Datei", texts);
     }
 
@@ -45,8 +44,7 @@ public class ExtrasTests
 
             // A program that can't be found gives a message instead of an exception.
             Environment.SetEnvironmentVariable("PATH", Path.Combine(bin, "missing"));
-            List<string> texts = Answer(dialog => Click(dialog, "OK"));
-            Extras(form, 2, 0).PerformClick();
+            List<string> texts = Answer(dialog => Click(dialog, "OK"), Extras(form, 2, 0).PerformClick);
             Assert.NotEmpty(texts);
         }
         finally

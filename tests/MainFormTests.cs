@@ -65,8 +65,7 @@ public class MainFormTests
     public void AboutButtonShowsTheAboutBoxUntilOk()
     {
         using MainForm form = Open();
-        List<string> texts = Answer(dialog => Click(dialog, "&OK"));
-        MainBar(form).Items[2].PerformClick();
+        List<string> texts = Answer(dialog => Click(dialog, "&OK"), MainBar(form).Items[2].PerformClick);
         Assert.Contains("EllaVex", texts);
         Assert.Contains("Version 1.0.0.0", texts);
         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is AboutBox);
@@ -101,10 +100,11 @@ public class MainFormTests
         Directory.Move(Favorites, aside);
         try
         {
-            List<string> texts = Answer(dialog => dialog.Close());
-            using MainForm form = Open();
+            MainForm? form = null;
+            List<string> texts = Answer(dialog => dialog.Close(), () => form = Open());
+            using MainForm opened = form!;
             Assert.Contains(texts, text => text.Contains(Favorites));
-            Assert.Empty(Item<ToolStripMenuItem>(Tab(form), 4).DropDownItems);
+            Assert.Empty(Item<ToolStripMenuItem>(Tab(opened), 4).DropDownItems);
         }
         finally
         {
@@ -116,16 +116,14 @@ public class MainFormTests
     public void ClosingAsksWithTheTabCountAndOnlyYesCloses()
     {
         using MainForm form = Open("about:blank", "about:blank", "about:blank");
-        List<string> texts = Answer(dialog => Click(dialog, "&Nein"));
-        form.Close();
+        List<string> texts = Answer(dialog => Click(dialog, "&Nein"), form.Close);
         Assert.Contains("Möchten Sie das Programm beenden?", texts);
         Assert.Contains("3 Tabs werden geschlossen.", texts);
         Assert.True(form.Visible);
 
         MainBar(form).Items[1].PerformClick();
         MainBar(form).Items[1].PerformClick();
-        texts = Answer(dialog => Click(dialog, "&Ja"));
-        form.Close();
+        texts = Answer(dialog => Click(dialog, "&Ja"), form.Close);
         Assert.Contains("1 Tab wird geschlossen.", texts);
         Assert.False(form.Visible);
     }

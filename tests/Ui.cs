@@ -71,18 +71,18 @@ internal static class Ui
         (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(target);
 
     /// <summary>
-    /// Hands the next form that opens to answer, from a timer, and returns the texts it showed
-    /// when it opened. Should answer throw, the form is closed and the texts stay empty.
+    /// Runs trigger and hands the modal dialog that it opens to answer, from a timer. Returns the
+    /// texts that the dialog showed when it opened. Should answer throw, the dialog is closed and
+    /// the texts stay empty.
     /// </summary>
-    public static List<string> Answer(Action<Form> answer)
+    public static List<string> Answer(Action<Form> answer, Action trigger)
     {
         List<string> texts = new();
-        List<Form> known = Application.OpenForms.Cast<Form>().ToList();
-        System.Windows.Forms.Timer timer = new() { Interval = 50 };
+        using System.Windows.Forms.Timer timer = new() { Interval = 50 };
         timer.Tick += (_, _) =>
         {
-            if (Application.OpenForms.Cast<Form>().FirstOrDefault(f => !known.Contains(f) && f.Visible) is not Form dialog) return;
-            timer.Dispose();
+            if (Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal && f.Visible) is not Form dialog) return;
+            timer.Stop();
             // Mono's message box draws its text itself and keeps it in a field.
             List<string> shown = Texts(dialog).Append(dialog.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(dialog) as string ?? string.Empty).ToList();
             try
@@ -96,6 +96,7 @@ internal static class Ui
             }
         };
         timer.Start();
+        trigger();
         return texts;
     }
 

@@ -307,7 +307,7 @@ public partial class MainForm : Form
             new ToolStripMenuItem("&Bearbeiten", menuItemImageList.Images["editOn"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
             new ToolStripMenuItem("&Cookie", menuItemImageList.Images["cookie"]) { DisplayStyle = ToolStripItemDisplayStyle.Image, AutoToolTip = true },
             new ToolStripButton("Navigieren", buttonImageList.Images["navigate0"]) { DisplayStyle = ToolStripItemDisplayStyle.Image },
-            new ToolStripSpringComboBox { ToolTipText = "Adresse" },
+            new ToolStripSpringComboBox { ToolTipText = "Adresse", AllowDrop = true },
         });
         foreach (ToolStripItem item in toolStrip.Items) item.Tag = item;
         StatusStrip statusStrip = new();

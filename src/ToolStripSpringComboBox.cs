@@ -16,4 +16,11 @@ public class ToolStripSpringComboBox : ToolStripComboBox
         size.Width = Math.Max(width, DefaultSize.Width);
         return size;
     }
+
+    // Mono's host keeps the combo box at its own width inside a wider item.
+    protected override void OnBoundsChanged()
+    {
+        base.OnBoundsChanged();
+        ComboBox.Width = Width;
+    }
 }

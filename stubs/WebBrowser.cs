@@ -87,10 +87,15 @@ public class WebBrowser : Control, SHDocVw.WebBrowser
         pendingIndex = index;
         pendingUrl = null;
         content.SetLength(0);
-        StatusText = address;
-        StatusTextChanged?.Invoke(this, EventArgs.Empty);
+        if (!IsScript(address))
+        {
+            StatusText = address;
+            StatusTextChanged?.Invoke(this, EventArgs.Empty);
+        }
         timer.Start();
     }
+
+    private static bool IsScript(string address) => address?.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase) == true;
 
     private void ReadChunk()
     {
@@ -98,7 +103,7 @@ public class WebBrowser : Control, SHDocVw.WebBrowser
         {
             if (stream is null)
             {
-                if (pendingAddress.StartsWith("javascript:", StringComparison.OrdinalIgnoreCase))
+                if (IsScript(pendingAddress))
                 {
                     Stop();
                     RunScript(Uri.UnescapeDataString(pendingAddress.Substring("javascript:".Length)));

@@ -50,6 +50,29 @@ public class BrowserTests
     }
 
     [Fact]
+    public void StopEndsALoadPartWayAndRefreshLoadsTheCurrentPageAgain()
+    {
+        string big = File("big.html", new string('x', 40000));
+        using MainForm form = Open(a);
+        TabPage tab = Tab(form);
+        ToolStripProgressBar progress = (ToolStripProgressBar)tab.Controls.OfType<StatusStrip>().Single().Items[0];
+        Address(tab).Text = big;
+        Raise(Address(tab), "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        WaitFor(() => progress.ToolTipText.StartsWith("Wird geladen: "));
+        Item<ToolStripButton>(tab, 3).PerformClick();
+        Assert.EndsWith(" von 40000 Bytes", progress.ToolTipText);
+        for (int i = 0; i < 50; i++)
+        {
+            Thread.Sleep(5);
+            Application.DoEvents();
+        }
+        Assert.False(Loaded(tab));
+        Assert.Equal("Seite A", tab.Text);
+        Load(tab, Item<ToolStripButton>(tab, 2).PerformClick);
+        Assert.Equal(new Uri(a).AbsoluteUri, Address(tab).Text);
+    }
+
+    [Fact]
     public void TabTextIsTheTitleElseTheFileNameAndTheProgressEndsFinished()
     {
         using MainForm form = Open(a, b);

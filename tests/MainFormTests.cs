@@ -120,6 +120,8 @@ public class MainFormTests
         Assert.Contains("Möchten Sie das Programm beenden?", texts);
         Assert.Contains("3 Tabs werden geschlossen.", texts);
         Assert.True(form.Visible);
+        Answer(dialog => dialog.Close(), form.Close);
+        Assert.True(form.Visible);
 
         MainBar(form).Items[1].PerformClick();
         MainBar(form).Items[1].PerformClick();

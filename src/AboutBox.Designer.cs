@@ -53,6 +53,7 @@ partial class AboutBox {
         // 
         // okButton
         // 
+        this.okButton.AutoSize = true;
         this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.okButton.Location = new System.Drawing.Point(262, 112);
         this.okButton.Name = "okButton";

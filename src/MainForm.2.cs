@@ -118,11 +118,13 @@ public partial class MainForm
                     else if (File.Exists(item) && Path.GetExtension(item).Equals(".url", StringComparison.CurrentCultureIgnoreCase))
                     {
                         // Tag keeps the full path of the shortcut for ChildClick. When no icon can
-                        // be extracted, the ?. leaves the image null.
+                        // be extracted, the ?. leaves the image null. The icon is released once
+                        // ToBitmap has copied it.
+                        using Icon? icon = Icon.ExtractAssociatedIcon(item);
                         ToolStripMenuItem child = new(Path.GetFileNameWithoutExtension(item))
                         {
                             Tag = item,
-                            Image = Icon.ExtractAssociatedIcon(item)?.ToBitmap(),
+                            Image = icon?.ToBitmap(),
                             ImageScaling = ToolStripItemImageScaling.SizeToFit
                         };
                         child.Click += ChildClick;

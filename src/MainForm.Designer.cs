@@ -118,8 +118,8 @@ partial class MainForm {
         this.toolStrip.Name = "toolStrip";
         this.toolStrip.Size = new System.Drawing.Size(800, 31);
         this.toolStrip.TabIndex = 1;
-        this.toolStrip.DragDrop += new System.Windows.Forms.DragEventHandler(this.newTabButton_DragDrop);
-        this.toolStrip.DragEnter += new System.Windows.Forms.DragEventHandler(this.newTabButton_DragEnter);
+        this.toolStrip.DragDrop += new System.Windows.Forms.DragEventHandler(this.toolStrip_DragDrop);
+        this.toolStrip.DragEnter += new System.Windows.Forms.DragEventHandler(this.toolStrip_DragEnter);
         // 
         // newTabButton
         // 

@@ -70,7 +70,7 @@ public partial class MainForm
 
         // The foreach variable is a fresh variable on each pass, so every Click handler keeps its
         // own target's URL.
-        foreach (NavigatonTarget target in moreNavigatonTargets)
+        foreach (NavigationTarget target in moreNavigationTargets)
         {
             ToolStripMenuItem targetItem = new(target.Text, menuItemImageList.Images[target.ImageKey]);
             targetItem.Click += (_, _) => webBrowser.Navigate(target.URL);
@@ -292,21 +292,21 @@ public partial class MainForm
 
         cookieButton.Click += (_, _) => ShowCookie();
 
-        var naviateButton = (ToolStripButton)toolStrip.Items[13].Tag;
+        var navigateButton = (ToolStripButton)toolStrip.Items[13].Tag;
 
-        naviateButton.MouseEnter += (_, _) => naviateButton.Image = buttonImageList.Images["navigate1"];
-        naviateButton.MouseLeave += (_, _) => naviateButton.Image = buttonImageList.Images["navigate0"];
-        naviateButton.MouseDown += (_, _) => naviateButton.Image = buttonImageList.Images["navigate2"];
-        naviateButton.MouseUp += (_, _) => naviateButton.Image = buttonImageList.Images["navigate1"];
+        navigateButton.MouseEnter += (_, _) => navigateButton.Image = buttonImageList.Images["navigate1"];
+        navigateButton.MouseLeave += (_, _) => navigateButton.Image = buttonImageList.Images["navigate0"];
+        navigateButton.MouseDown += (_, _) => navigateButton.Image = buttonImageList.Images["navigate2"];
+        navigateButton.MouseUp += (_, _) => navigateButton.Image = buttonImageList.Images["navigate1"];
 
-        var urlTextBox = (ToolStripSpringComboBox)toolStrip.Items[14].Tag;
+        var urlComboBox = (ToolStripSpringComboBox)toolStrip.Items[14].Tag;
 
         // Pressing Enter in the address box navigates to its text, just as the navigate button
         // does.
-        urlTextBox.KeyDown += (_, e) =>
+        urlComboBox.KeyDown += (_, e) =>
         {
             if (e.KeyValue == (char)Keys.Enter)
-                webBrowser.Navigate(urlTextBox.Text);
+                webBrowser.Navigate(urlComboBox.Text);
         };
 
         // Uses the same format order as the toolbar drop (Unicode text, plain text, files). Of
@@ -325,25 +325,25 @@ public partial class MainForm
             }
         }
 
-        urlTextBox.DragEnter += (_, e) => e.Effect = DragDropEffects.Copy;
-        urlTextBox.DragDrop += NavigateToStringByDragAndDrop;
+        urlComboBox.DragEnter += (_, e) => e.Effect = DragDropEffects.Copy;
+        urlComboBox.DragDrop += NavigateToStringByDragAndDrop;
 
         // On focus, removes the selection and enables the navigate button only if the box already
         // contains text.
-        urlTextBox.Enter += (_, _) =>
+        urlComboBox.Enter += (_, _) =>
         {
-            urlTextBox.SelectionLength = 0;
-            naviateButton.Enabled = urlTextBox.Text.Length > 0;
+            urlComboBox.SelectionLength = 0;
+            navigateButton.Enabled = urlComboBox.Text.Length > 0;
         };
 
         // Clears the selection whenever the box repaints while it is not selected.
-        urlTextBox.Paint += (_, e) =>
+        urlComboBox.Paint += (_, e) =>
         {
-            if (!urlTextBox.Selected)
-                urlTextBox.SelectionLength = 0;
+            if (!urlComboBox.Selected)
+                urlComboBox.SelectionLength = 0;
         };
 
-        naviateButton.Click += (_, _) => webBrowser.Navigate(urlTextBox.Text);
+        navigateButton.Click += (_, _) => webBrowser.Navigate(urlComboBox.Text);
 
         // After each navigation, the file menu is enabled only if a document exists. Without a
         // document the progress bar is reset.
@@ -357,18 +357,18 @@ public partial class MainForm
                 progressBar.ToolTipText = string.Empty;
             }
             string? url = webBrowser.Url?.OriginalString;
-            urlTextBox.Text = url ?? string.Empty;
+            urlComboBox.Text = url ?? string.Empty;
             if (!string.IsNullOrEmpty(url))
             {
                 // The history is kept free of duplicates, with the newest entry first. With items
                 // [b, a], navigating to a removes a and inserts it at the front, giving [a, b],
                 // and the box then selects it.
-                if (urlTextBox.Items.IndexOf(url) != -1)
+                if (urlComboBox.Items.IndexOf(url) != -1)
                 {
-                    urlTextBox.Items.Remove(url);
+                    urlComboBox.Items.Remove(url);
                 }
-                urlTextBox.Items.Insert(0, url);
-                urlTextBox.SelectedIndex = 0;
+                urlComboBox.Items.Insert(0, url);
+                urlComboBox.SelectedIndex = 0;
             }
         };
 

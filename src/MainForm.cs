@@ -44,13 +44,13 @@ public partial class MainForm : Form
     /// One entry of the per-tab "More" menu: the address passed to Navigate, the menu text (the
     /// &amp; marks the access key), and a key into menuItemImageList.
     /// </summary>
-    private record NavigatonTarget(string URL, string Text, string ImageKey);
+    private record NavigationTarget(string URL, string Text, string ImageKey);
 
     /// <summary>
     /// InitializeWebBrowser turns each entry into one menu item, in this order, for every tab. Each
     /// ImageKey must exist in menuItemImageList, or the item shows no image.
     /// </summary>
-    private readonly NavigatonTarget[] moreNavigatonTargets =
+    private readonly NavigationTarget[] moreNavigationTargets =
     {
         new("shell:::{59031A47-3F72-44A7-89C5-5595FE6B30EE}", "&Benutzerordner", "user"),
         new("shell:::{20D04FE0-3AEA-1069-A2D8-08002B30309D}", "Dieser P&C", "computer"),
@@ -99,7 +99,7 @@ public partial class MainForm : Form
                 Help.ShowHelp(this, ofd.FileName);
         };
 
-        ToolStripMenuItem troubleshootButton = new()
+        ToolStripMenuItem windowsAppsButton = new()
         {
             ImageScaling = ToolStripItemImageScaling.None,
             Image = menuItemImageList.Images["windows"],
@@ -115,13 +115,13 @@ public partial class MainForm : Form
         // the same two trailing flags. Only the program name and its argument differ between them.
         taskmanagerButton.Click += (sender, e) => Util.StartProcess("launchtm.exe", string.Empty, true, false);
 
-        ToolStripMenuItem networkDiagnoseButton = new()
+        ToolStripMenuItem troubleshootButton = new()
         {
             ImageScaling = ToolStripItemImageScaling.None,
             Image = menuItemImageList.Images["check"],
             Text = "&Problembehandlung",
         };
-        ToolStripMenuItem incommingNetworkDiagnoseButton = new()
+        ToolStripMenuItem incomingNetworkDiagnoseButton = new()
         {
             ImageScaling = ToolStripItemImageScaling.None,
             Image = menuItemImageList.Images["network"],
@@ -129,7 +129,7 @@ public partial class MainForm : Form
         };
         // Each troubleshooter entry runs msdt.exe with a different /id package name. Apart from
         // that the handlers are identical.
-        incommingNetworkDiagnoseButton.Click += (sender, e) =>
+        incomingNetworkDiagnoseButton.Click += (sender, e) =>
         {
             Util.StartProcess("msdt.exe", "/id NetworkDiagnosticsInbound", true, false);
         };
@@ -213,9 +213,9 @@ public partial class MainForm : Form
 
         // Puts the eight troubleshooters under "Problembehandlung". The array order here is the
         // order of the menu.
-        networkDiagnoseButton.DropDownItems.AddRange(new ToolStripItem[]
+        troubleshootButton.DropDownItems.AddRange(new ToolStripItem[]
         {
-            incommingNetworkDiagnoseButton,
+            incomingNetworkDiagnoseButton,
             connectionDiagnoseButton,
             browserDiagnoseButton,
             browserSecurityDiagnoseButton,
@@ -244,10 +244,10 @@ public partial class MainForm : Form
         // treated as pipes.
         cmdButton.Click += (Sender, e) => Util.StartProcess("cmd.exe", "/k echo  ___  ___  ___      _&echo ^| _ \\^| __^|^|   \\  _ ^| ^|&echo ^|   /^| _^| ^| ^|) ^|^| ^|^| ^|&echo ^|_^|_\\^|___^|^|___/  \\__/", true, false);
 
-        troubleshootButton.DropDownItems.AddRange(new ToolStripItem[]
+        windowsAppsButton.DropDownItems.AddRange(new ToolStripItem[]
         {
             taskmanagerButton,
-            networkDiagnoseButton,
+            troubleshootButton,
             internetoptionsButton,
             cmdButton,
         });
@@ -257,7 +257,7 @@ public partial class MainForm : Form
         {
             helpButton,
             new ToolStripSeparator(),
-            troubleshootButton
+            windowsAppsButton
         });
 
         toolStrip.Items.Add(new ToolStripSeparator());
@@ -391,7 +391,7 @@ public partial class MainForm : Form
     private void tabControl_SelectedIndexChanged(object sender, EventArgs e) => CheckIfSelectedTabIsNull();
     private void newTabButton_Click(object sender, EventArgs e) => NewTab(null);
 
-    private void newTabButton_DragEnter(object sender, DragEventArgs e)
+    private void toolStrip_DragEnter(object sender, DragEventArgs e)
     {
         e.Effect = DragDropEffects.Copy;
     }
@@ -401,7 +401,7 @@ public partial class MainForm : Form
     /// a fixed order: Unicode text first, then plain text, then files. Only the first format that
     /// matches opens tabs.
     /// </summary>
-    private void newTabButton_DragDrop(object sender, DragEventArgs e)
+    private void toolStrip_DragDrop(object sender, DragEventArgs e)
     {
         e.Effect = DragDropEffects.Copy;
         if (e.Data is not null)

@@ -81,22 +81,10 @@ public partial class MainForm
         // and a fixed site. Items 4–9 are wired further down.
         var fileMenu = (ToolStripDropDownButton)toolStrip.Items[6];
         
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[0];
-            item.Click += (_, _) => webBrowser.Navigate("about:blank");
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[1];
-            item.Click += (_, _) => webBrowser.GoHome();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[2];
-            item.Click += (_, _) => webBrowser.GoSearch();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[3];
-            item.Click += (_, _) => webBrowser.Navigate("https://www.homepage.example/");
-        }
+        fileMenu.DropDown.Items[0].Click += (_, _) => webBrowser.Navigate("about:blank");
+        fileMenu.DropDown.Items[1].Click += (_, _) => webBrowser.GoHome();
+        fileMenu.DropDown.Items[2].Click += (_, _) => webBrowser.GoSearch();
+        fileMenu.DropDown.Items[3].Click += (_, _) => webBrowser.Navigate("https://www.homepage.example/");
 
         // Adds one menu item named after the folder (the last part of location) and fills it with
         // the folder's contents. Subfolders become nested submenus through recursion, and .url
@@ -182,32 +170,14 @@ public partial class MainForm
         favoritesButton.DropDown.Closing += UpdateFavoritesMenu;
         UpdateFavoritesMenu(null, EventArgs.Empty);
 
-        {
-            // Items 4–9 of the file menu: print, print dialog, print preview, page setup, save as
-            // and properties. Each one calls the matching WebBrowser method.
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[4];
-            item.Click += (_, _) => webBrowser.Print();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[5];
-            item.Click += (_, _) => webBrowser.ShowPrintDialog();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[6];
-            item.Click += (_, _) => webBrowser.ShowPrintPreviewDialog();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[7];
-            item.Click += (_, _) => webBrowser.ShowPageSetupDialog();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[8];
-            item.Click += (_, _) => webBrowser.ShowSaveAsDialog();
-        }
-        {
-            var item = (ToolStripMenuItem)fileMenu.DropDown.Items[9];
-            item.Click += (_, _) => webBrowser.ShowPropertiesDialog();
-        }
+        // Items 4–9 of the file menu: print, print dialog, print preview, page setup, save as
+        // and properties. Each one calls the matching WebBrowser method.
+        fileMenu.DropDown.Items[4].Click += (_, _) => webBrowser.Print();
+        fileMenu.DropDown.Items[5].Click += (_, _) => webBrowser.ShowPrintDialog();
+        fileMenu.DropDown.Items[6].Click += (_, _) => webBrowser.ShowPrintPreviewDialog();
+        fileMenu.DropDown.Items[7].Click += (_, _) => webBrowser.ShowPageSetupDialog();
+        fileMenu.DropDown.Items[8].Click += (_, _) => webBrowser.ShowSaveAsDialog();
+        fileMenu.DropDown.Items[9].Click += (_, _) => webBrowser.ShowPropertiesDialog();
 
         // Toolbar items 7 and 8 are not read here. The indexes continue at 9.
         ToolStripMenuItem scriptErrorsSuppressedButton = (ToolStripMenuItem)toolStrip.Items[9].Tag;
@@ -305,7 +275,7 @@ public partial class MainForm
         // does.
         urlComboBox.KeyDown += (_, e) =>
         {
-            if (e.KeyValue == (char)Keys.Enter)
+            if (e.KeyCode == Keys.Enter)
                 webBrowser.Navigate(urlComboBox.Text);
         };
 
